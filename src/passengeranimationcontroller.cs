@@ -30,7 +30,8 @@ public class passengeranimationcontroller : MonoBehaviour {
     }
 
     void Update () {
-        if (arrived == true)
+        // The door is known 0.2 s after Start; until then an arrived bus is waited for.
+        if (arrived == true && busdoor != null)
         {
             anima.SetFloat("Speed", 1);
             transform.position = Vector3.MoveTowards(transform.position, busdoor.position, speed * Time.deltaTime);
