@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		public static List<GameObject> objects = new List<GameObject>();
 		public static string scene;
-		public const float step = 0.02f;
+		const float step = 0.02f;
 		internal static string pending;
 		internal static double time;
 		internal static List<Routine> routines = new List<Routine>();
