@@ -89,7 +89,9 @@ public class GameOver : MonoBehaviour
 					mAudioSource1.Play ();
 
 					skippedLevelText.text = "You Have Skip Level No " + PlayerPrefs.GetInt ("Level");
-					PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
+					if (PlayerPrefs.GetInt ("UnlockedLevel") == PlayerPrefs.GetInt ("Level")) {
+						PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
+					}
 					skipLevelDialogue.SetActive (true);
 				}
 			
@@ -97,7 +99,8 @@ public class GameOver : MonoBehaviour
 		}
 		if (PlayerPrefs.GetString ("GameOver") == "LevelComplete") {
 			timeTxt.text = " " + PlayerPrefs.GetInt("Time") + " Sec";
-            earningTxt.text = " $ " + totalEarning;
+            earningTxt.text = " $ " + PlayerPrefs.GetInt("Earning");
+            totalEarningTxt.text = " $ " + totalEarning;
 
             if (PlayerPrefs.GetInt ("UnlockedLevel") == PlayerPrefs.GetInt ("Level")) {
 				PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);

@@ -71,7 +71,7 @@ public class RayCastController : MonoBehaviour
             {
                 // Unparented so they no longer move with their parent.
                 GM.passengerpoint[i].transform.parent = null;
-                GM.passengerpoint[i].SetActive(true);
+                GM.passengerpoint[i].SetActive(false);
             }
 				GM.passengerpoint[levelPrefs-1].SetActive(true);
             

@@ -199,7 +199,7 @@ public class GameTests
 		Play(1);
 		Do("wait 0.2", "trigger EndPosition", "wait 1.5");
 		Assert.Equal(O("Exitdoor").transform.position, O("drop-off passenger").transform.position);
-		Assert.All(Engine.objects.Where(o => o.name.StartsWith("passengerpoint")), p => Assert.True(p.activeSelf && p.transform.parent == null));
+		Assert.All(Engine.objects.Where(o => o.name.StartsWith("passengerpoint")), p => Assert.True(p.activeSelf == (p.name == "passengerpoint 1") && p.transform.parent == null));
 		Do("wait 1.6");
 		Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Time"));
@@ -249,7 +249,8 @@ public class GameTests
 	{
 		Over("LevelComplete", 3, 3);
 		Assert.Equal(300, PlayerPrefs.GetInt("TotalEarning"));
-		Assert.Equal(" $ 300", Text("earningTxt"));
+		Assert.Equal(" $ 100", Text("earningTxt"));
+		Assert.Equal(" $ 300", Text("totalEarningTxt"));
 		Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
 		Assert.True(Shown("levelComplete", "nextButton", "dialog"));
 	}
@@ -268,12 +269,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void SkippedLevelShowsTheSkipDialogueAndUnlocksOneMore()
+	public void SkippedLevelShowsTheSkipDialogueAndUnlocksOneMoreOnlyFromTheLast()
 	{
 		Over("LevelSkipped", 4, 4);
 		Assert.Equal("You Have Skip Level No 4", Text("skippedLevelText"));
 		Assert.True(Shown("skipLevelDialogue") && !Shown("buttons") && !Shown("mainMenuButton") && !Shown("restartButton"));
 		Assert.Equal(5, PlayerPrefs.GetInt("UnlockedLevel"));
+		Over("LevelSkipped", 2, 4);
+		Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
 	}
 
 	[Fact]
