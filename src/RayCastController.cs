@@ -44,16 +44,16 @@ public class RayCastController : MonoBehaviour
 
 
   
-    void OnTriggerEnter(Collider passengr)
+    void OnTriggerEnter(Collider other)
     {
 		
-		if (passengr.tag == "Passenger") {
+		if (other.tag == "Passenger") {
 			int levv = PlayerPrefs.GetInt ("Level");
 			// After pickup the minimap points to this level's end parking.
 			minimap.Target = endingparking [levv - 1].gameObject.transform;
 			print ("IN");
 			// Turning off the collider stops the same passenger triggering a second pickup.
-			passengr.GetComponent<BoxCollider> ().enabled = false;
+			other.GetComponent<BoxCollider> ().enabled = false;
 
 			passengeranimationcontroller.arrived = true;
 			// The bus is held kinematic while boarding; busStart releases it after seven seconds.
@@ -63,7 +63,7 @@ public class RayCastController : MonoBehaviour
 
 
 
-        if (passengr.tag == "EndPosition")
+        if (other.tag == "EndPosition")
         {
 
             PassengerDropController.arrived = true;
