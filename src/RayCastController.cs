@@ -48,9 +48,8 @@ public class RayCastController : MonoBehaviour
     {
 		
 		if (other.tag == "Passenger") {
-			int levv = PlayerPrefs.GetInt ("Level");
 			// After pickup the minimap points to this level's end parking.
-			minimap.Target = endingparking [levv - 1].gameObject.transform;
+			minimap.Target = endingparking [levelPrefs - 1].transform;
 			print ("IN");
 			// Turning off the collider stops the same passenger triggering a second pickup.
 			other.GetComponent<BoxCollider> ().enabled = false;
