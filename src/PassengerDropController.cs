@@ -9,7 +9,6 @@ public class PassengerDropController : MonoBehaviour {
 
     private Animator anima;
     private Transform passengerseat;
-    private Vector3 passengerpos;
     private float speed;
     public GameObject GMobject;
     public GameManagerScript GM;
@@ -40,7 +39,6 @@ public class PassengerDropController : MonoBehaviour {
         {
             speed = 3f;
             anima.SetFloat("Speed", 1);
-            passengerpos = new Vector3(anima.transform.position.x, transform.position.y, anima.transform.position.z);
             // Moves 3 units per second toward the exit door, whatever the frame rate.
             transform.position = Vector3.MoveTowards(transform.position, passengerseat.transform.position, speed * Time.deltaTime);
             
